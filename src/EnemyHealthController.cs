@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyHealthController : MonoBehaviour
+{
+    public float healthValue = 100f;
+}
