@@ -18,7 +18,6 @@ public struct Vector3
     }
 
     public static Vector3 zero => new Vector3(0, 0, 0);
-    public static Vector3 one => new Vector3(1, 1, 1);
     public static Vector3 up => new Vector3(0, 1, 0);
     public static Vector3 down => new Vector3(0, -1, 0);
     public static Vector3 right => new Vector3(1, 0, 0);
@@ -34,21 +33,15 @@ public struct Vector3
     public static Vector3 operator *(Vector3 a, float d) => (N.Vector3)a * d;
     public static Vector3 operator *(float d, Vector3 a) => (N.Vector3)a * d;
     public static Vector3 operator /(Vector3 a, float d) => (N.Vector3)a / d;
-    public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 }
 
 public struct Quaternion
 {
     public float x, y, z, w;
 
-    public Quaternion(float x, float y, float z, float w)
-    {
-        this.x = x; this.y = y; this.z = z; this.w = w;
-    }
-
-    public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+    public static Quaternion identity => new Quaternion { w = 1f };
     public static implicit operator N.Quaternion(Quaternion q) => new N.Quaternion(q.x, q.y, q.z, q.w);
-    public static implicit operator Quaternion(N.Quaternion q) => new Quaternion(q.X, q.Y, q.Z, q.W);
+    public static implicit operator Quaternion(N.Quaternion q) => new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W };
     public static Quaternion operator *(Quaternion a, Quaternion b) => (N.Quaternion)a * (N.Quaternion)b;
     public static Vector3 operator *(Quaternion q, Vector3 v) => N.Vector3.Transform(v, q);
     public static Quaternion Inverse(Quaternion q) => N.Quaternion.Inverse(q);
@@ -76,13 +69,7 @@ public struct Quaternion
 public struct Color
 {
     public float r, g, b, a;
-
-    public Color(float r, float g, float b, float a)
-    {
-        this.r = r; this.g = g; this.b = b; this.a = a;
-    }
-
-    public static Color red => new Color(1, 0, 0, 1);
+    public static Color red => new Color { r = 1f, a = 1f };
 }
 
 public enum KeyCode { J, K }
@@ -103,14 +90,14 @@ public static class Debug
 
 public static class Gizmos
 {
-    public static readonly List<(Vector3 from, Vector3 to)> lines = new List<(Vector3, Vector3)>();
+    public static readonly List<(Vector3 from, Vector3 to)> lines = new();
     public static void DrawLine(Vector3 from, Vector3 to) => lines.Add((from, to));
 }
 
 public static class Input
 {
-    static HashSet<KeyCode> pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
-    static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+    static HashSet<KeyCode> pressed = new(), released = new();
+    static HashSet<KeyCode> down = new(), up = new();
 
     public static void Press(KeyCode key) => pressed.Add(key);
     public static void Release(KeyCode key) => released.Add(key);
@@ -119,7 +106,7 @@ public static class Input
 
     internal static void NextFrame()
     {
-        (down, pressed, up, released) = (pressed, new HashSet<KeyCode>(), released, new HashSet<KeyCode>());
+        (down, pressed, up, released) = (pressed, new(), released, new());
     }
 }
 
@@ -165,7 +152,7 @@ public class GameObject : Object
 {
     public string name, tag = "Untagged";
     bool active = true;
-    internal readonly List<Component> components = new List<Component>();
+    internal readonly List<Component> components = new();
 
     public GameObject(string name = "GameObject")
     {
@@ -189,16 +176,13 @@ public class GameObject : Object
         return c;
     }
 
-    public void SendMessage(string methodName)
-    {
-        if (!Engine.Message(this, methodName))
-            Debug.LogError("SendMessage " + methodName + " has no receiver!");
-    }
+    public void SendMessage(string methodName) => SendMessage(methodName, transform.parent);
+    public void SendMessageUpwards(string methodName) => SendMessage(methodName, null);
 
-    public void SendMessageUpwards(string methodName)
+    void SendMessage(string methodName, Transform above)
     {
         bool received = false;
-        for (Transform t = transform; t != null; t = t.parent)
+        for (Transform t = transform; t != above; t = t.parent)
             received |= Engine.Message(t.gameObject, methodName);
         if (!received)
             Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -234,7 +218,7 @@ public class Transform : Component
     public Vector3 localPosition;
     public Quaternion localRotation = Quaternion.identity;
     Transform parentTransform;
-    internal readonly List<Transform> children = new List<Transform>();
+    internal readonly List<Transform> children = new();
 
     public Transform parent
     {
@@ -307,14 +291,13 @@ public class AnimationState
 
 public class Animation : Behaviour
 {
-    readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+    readonly Dictionary<string, AnimationState> states = new();
     string playing;
     public WrapMode wrapMode;
 
     public AnimationState this[string name] => states.TryGetValue(name, out AnimationState s) ? s : states[name] = new AnimationState();
     public bool IsPlaying(string name) => playing == name;
-    public void CrossFade(string animation) => Play(animation);
-    public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation);
+    public void CrossFade(string animation, float fadeLength = .3f, PlayMode mode = PlayMode.StopSameLayer) => Play(animation);
 
     public bool Play(string animation)
     {
@@ -333,7 +316,7 @@ public class Animator : Behaviour
 public class Collider : Behaviour
 {
     public bool isTrigger;
-    public Vector3 size = Vector3.one;
+    public Vector3 size = new Vector3(1f, 1f, 1f);
 }
 
 public class BoxCollider : Collider
@@ -366,7 +349,7 @@ public struct RaycastHit
 
 public static class Physics
 {
-    static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+    internal static HashSet<(Collider, Collider)> touching = new();
 
     static List<Collider> Colliders() => Engine.Live().OfType<Collider>().Where(c => c.enabled).ToList();
 
@@ -389,7 +372,7 @@ public static class Physics
     internal static void Step()
     {
         List<Collider> colliders = Colliders();
-        HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+        HashSet<(Collider, Collider)> now = new();
         for (int i = 0; i < colliders.Count; i++)
             for (int j = i + 1; j < colliders.Count; j++)
             {
@@ -418,8 +401,6 @@ public static class Physics
             }
         touching = now;
     }
-
-    internal static void Reset() => touching.Clear();
 
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
     {
@@ -451,9 +432,9 @@ public static class Physics
 
 public static class Engine
 {
-    public static readonly List<GameObject> objects = new List<GameObject>();
-    internal static readonly List<(GameObject obj, float at)> destroys = new List<(GameObject, float)>();
-    static readonly List<(MonoBehaviour owner, IEnumerator routine, float at)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
+    public static readonly List<GameObject> objects = new();
+    internal static readonly List<(GameObject obj, float at)> destroys = new();
+    static readonly List<(MonoBehaviour owner, IEnumerator routine, float at)> routines = new();
 
     internal static List<Component> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
     static bool Enabled(Component c) => c.gameObject.activeInHierarchy && !(c is Behaviour b && !b.enabled);
@@ -494,7 +475,6 @@ public static class Engine
             {
                 objects.Remove(t.gameObject);
                 t.gameObject.destroyed = true;
-                t.gameObject.components.ForEach(c => c.destroyed = true);
             }
             d.obj.transform.parent?.children.Remove(d.obj.transform);
         }
@@ -507,7 +487,7 @@ public static class Engine
         objects.Clear();
         destroys.Clear();
         routines.Clear();
-        Physics.Reset();
+        Physics.touching.Clear();
         Gizmos.lines.Clear();
         Time.time = 0f;
         Time.timeScale = 1f;
@@ -534,14 +514,7 @@ public static class Engine
         MethodInfo m = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         if (m == null)
             return false;
-        try
-        {
-            m.Invoke(c, m.GetParameters().Length == 0 ? null : args);
-        }
-        catch (TargetInvocationException e)
-        {
-            Debug.LogError(e.InnerException);
-        }
+        m.Invoke(c, m.GetParameters().Length == 0 ? null : args);
         return true;
     }
 

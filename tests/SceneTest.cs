@@ -1,0 +1,22 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Engine.Reset();
+        GlobalGameHandler.LevelNo = 0;
+        GlobalGameHandler.damage_player = 100f;
+        GlobalGameHandler.LevelSuccessFlag = GlobalGameHandler.LevelOverFlag = GlobalGameHandler.LevelPauseFlag = false;
+        Level2controller.WayCount = 0;
+    }
+
+    protected static void Run(float seconds)
+    {
+        for (int i = 0; i < System.Math.Round(seconds / .02f); i++)
+            Engine.Tick();
+    }
+}
