@@ -12,6 +12,12 @@ public static class ExampleScene
         return go;
     }
 
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < System.Math.Round(seconds / .02f); i++)
+            Engine.Tick();
+    }
+
     public static PlayerManager Player()
     {
         GameObject camera = Make("Main Camera", "MainCamera");

@@ -1,20 +1,14 @@
 using UnityEngine;
 
-void Run(float seconds)
-{
-    for (float t = 0f; t < seconds; t += .02f)
-        Engine.Tick();
-}
-
 PlayerManager player = ExampleScene.Player();
 GameObject enemy = ExampleScene.EnemyCar();
-Run(.5f);
+ExampleScene.Run(.5f);
 Debug.Log("Enemy car drives at the car, now at z " + enemy.transform.position.z);
 player.SetPostionRobot();
 Debug.Log("SetPostionRobot: the robot stands at z " + player.Robot.transform.position.z);
 GameObject bullet = ExampleScene.Make("EnemyBullet", "Untagged", -10f);
 bullet.AddComponent<BoxCollider>();
 bullet.AddComponent<MoveBulletEnemy>().spark = ExampleScene.Make("Spark", "Untagged", -100f);
-Run(1f);
+ExampleScene.Run(1f);
 Debug.Log("Enemy car stopped before the robot at z " + enemy.transform.position.z);
 Debug.Log("Player health " + GlobalGameHandler.damage_player + ", health bar " + player.healthbar.fillAmount);

@@ -13,10 +13,4 @@ public abstract class SceneTest
         GlobalGameHandler.LevelSuccessFlag = GlobalGameHandler.LevelOverFlag = GlobalGameHandler.LevelPauseFlag = false;
         Level2controller.WayCount = 0;
     }
-
-    protected static void Run(float seconds)
-    {
-        for (int i = 0; i < System.Math.Round(seconds / .02f); i++)
-            Engine.Tick();
-    }
 }
