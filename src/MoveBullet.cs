@@ -15,6 +15,11 @@ public class MoveBullet : MonoBehaviour
     }
     void OnCollisionEnter(Collision col)
     {
+        if (col.collider.transform.parent == null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Debug.Log("Player Bullet" + col.collider.gameObject.transform.parent.gameObject.name);
         if (col.collider.gameObject.transform.parent.gameObject.tag == "AirEnemy")
         {

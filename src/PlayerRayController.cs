@@ -31,7 +31,7 @@ public class PlayerRayController : MonoBehaviour {
     {
         Vector3 fwd = Player.transform.TransformDirection(Vector3.forward);
         Debug.DrawRay(Player.transform.position + Player.transform.up * chngPvt, fwd * length, Color.red);
-        if (Physics.Raycast(Player.transform.position + Player.transform.up * chngPvt, fwd * length, out hit))
+        if (Physics.Raycast(Player.transform.position + Player.transform.up * chngPvt, fwd, out hit, length))
         {
             if (((hit.collider.tag == "Robot") || (hit.collider.tag == "Palyer") || (hit.collider.tag == "EnemyCar")) && hit.transform.name != transform.name)
             {

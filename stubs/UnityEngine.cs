@@ -402,8 +402,9 @@ public static class Physics
         touching = now;
     }
 
-    public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+    public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
     {
+        direction = direction.normalized;
         hitInfo = new RaycastHit { distance = float.MaxValue };
         foreach (Collider c in Colliders())
         {
@@ -423,7 +424,7 @@ public static class Physics
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
-            if (!inside && near <= far && near < hitInfo.distance)
+            if (!inside && near <= far && near <= maxDistance && near < hitInfo.distance)
                 hitInfo = new RaycastHit { collider = c, distance = near };
         }
         return hitInfo.collider != null;

@@ -57,12 +57,13 @@ public class BulletTests : SceneTest
         EnemyHealthController enemyHealth = enemy.AddComponent<EnemyHealthController>();
         Make("Wall", "Untagged", 5f, enemy.transform).AddComponent<BoxCollider>();
         GameObject wall = Make("Wall", "Untagged", 5f);
-        wall.transform.position = new Vector3(10f, 0f, 5f);
-        wall.AddComponent<BoxCollider>();
+        wall.transform.position = new Vector3(15f, 0f, 5f);
+        wall.AddComponent<BoxCollider>().size = new Vector3(11f, 1f, 1f);
         MoveBullet bullet = Bullet<MoveBullet>();
-        MoveBulletEnemy enemyBullet = Bullet<MoveBulletEnemy>(10f);
+        MoveBullet wallBullet = Bullet<MoveBullet>(10f);
+        MoveBulletEnemy enemyBullet = Bullet<MoveBulletEnemy>(20f);
         Run(1f);
-        Assert.False(bullet.gameObject);
+        Assert.False(bullet.gameObject || wallBullet.gameObject);
         Assert.False(enemyBullet.gameObject);
         Assert.Equal(100f, enemyHealth.healthValue);
         Assert.Equal(100f, GlobalGameHandler.damage_player);

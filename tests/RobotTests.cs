@@ -144,8 +144,11 @@ public class RobotTests : SceneTest
         PlayerRayController ray = Make("Robot").AddComponent<PlayerRayController>();
         ray.IsRobot = true;
         ray.Player = ray.gameObject;
-        ray.length = 20f;
+        ray.length = 5f;
         GameObject ground = Ahead("Ground", "Ground");
+        Run(.02f);
+        Assert.False(ray.isGroundedd);
+        ray.length = 20f;
         Run(.02f);
         Assert.True(ray.isGroundedd);
         ground.tag = "Untagged";
