@@ -26,7 +26,7 @@ public class MoveBullet : MonoBehaviour
             ContactPoint contact = col.contacts[0];
             Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
             Vector3 position = contact.point;
-            GameObject sparkClone = (GameObject)Instantiate(spark, position, rotation);
+            Instantiate(spark, position, rotation);
 
             if (GlobalGameHandler.LevelNo == (0))
             {

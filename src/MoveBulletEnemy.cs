@@ -22,7 +22,7 @@ public class MoveBulletEnemy : MonoBehaviour
         {
             foreach (ContactPoint contact in col.contacts)
             {
-                GameObject sparkClone = (GameObject)Instantiate(spark, contact.point, Quaternion.identity);
+                Instantiate(spark, contact.point, Quaternion.identity);
             }
             if (GlobalGameHandler.LevelNo <= 2)
             {
