@@ -28,27 +28,27 @@ public class MoveBullet : MonoBehaviour
             Vector3 position = contact.point;
             Instantiate(spark, position, rotation);
 
-            if (GlobalGameHandler.LevelNo == (0))
+            if (GlobalGameHandler.LevelNo == 0)
             {
                 col.collider.gameObject.transform.parent.gameObject.GetComponent<EnemyHealthController>().healthValue -= 20;
             }
-            else if (GlobalGameHandler.LevelNo == (1))
+            else if (GlobalGameHandler.LevelNo == 1)
             {
                 col.collider.gameObject.transform.parent.gameObject.GetComponent<EnemyHealthController>().healthValue -= 20;
             }
-            else if (GlobalGameHandler.LevelNo == (2))
+            else if (GlobalGameHandler.LevelNo == 2)
             {
                 col.collider.gameObject.transform.parent.gameObject.GetComponent<EnemyHealthController>().healthValue -= 10;
             }
-            else if (GlobalGameHandler.LevelNo == (3))
+            else if (GlobalGameHandler.LevelNo == 3)
             {
                 col.collider.gameObject.transform.parent.gameObject.GetComponent<EnemyHealthController>().healthValue -= 10;
             }
-            else if (GlobalGameHandler.LevelNo == (4))
+            else if (GlobalGameHandler.LevelNo == 4)
             {
                 col.collider.gameObject.transform.parent.gameObject.GetComponent<EnemyHealthController>().healthValue -= 10;
             }
-            else if (GlobalGameHandler.LevelNo == (5))
+            else if (GlobalGameHandler.LevelNo == 5)
             {
                 col.collider.gameObject.transform.parent.gameObject.GetComponent<EnemyHealthController>().healthValue -= 10;
             }

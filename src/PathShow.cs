@@ -10,7 +10,7 @@ public class PathShow : MonoBehaviour
         AllPaths = transform.GetComponentsInChildren<Transform>();
         for (int i = 0; i < AllPaths.Length; i++)
         {
-            if ((i > 1))
+            if (i > 1)
             {
                 if (AllPaths[i] != transform)
                 {

@@ -48,7 +48,7 @@ public class PlayerRayController : MonoBehaviour {
                 }
             }
 
-            if ((hit.collider.tag == ("Ground")))
+            if (hit.collider.tag == "Ground")
                 {
                     isGroundedd = true;
                 }
